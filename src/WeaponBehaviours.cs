@@ -101,8 +101,6 @@ public class WeaponBehaviours : MonoBehaviour {
 			BuyNotAvailableYet.SetActive(false);
 		
 		}else{
-			// Here SelectButton and BuyButton are only set in some branches, so they may keep the
-			// state left by the previously shown gun.
 			CheckBuyAvailbility();
 		}
 
@@ -114,6 +112,8 @@ public class WeaponBehaviours : MonoBehaviour {
 			BuyButton.SetActive(true);
 		
 		}else{
+			SelectButton.SetActive(false);
+			BuyButton.SetActive(false);
 			BuyNotAvailableYet.SetActive(false);
 			BuyNotAvailableYet.SetActive(true);
 		}
@@ -144,8 +144,7 @@ public class WeaponBehaviours : MonoBehaviour {
 
 	public void UpdateCoins(){
 		foreach(var x in Coin_Texts){
-			// The display defaults to 500 when "Coins" is missing, while the purchase checks
-			// default to 0, so a new player sees 500 but can spend nothing.
+			// A new player, with no "Coins" saved yet, has 500 here and in both purchase checks.
 			x.text = PlayerPrefs.GetInt("Coins",500).ToString();
 		}
 		
@@ -158,7 +157,7 @@ public class WeaponBehaviours : MonoBehaviour {
 	public bool CheckBuyAvailability(int Price){
 		UpdateCoins();
 		 
-		int CurrentCoins = PlayerPrefs.GetInt("Coins",0);
+		int CurrentCoins = PlayerPrefs.GetInt("Coins",500);
 		int LeftCoins = CurrentCoins - Price;
 		
 		if(LeftCoins >= 0){
@@ -175,7 +174,7 @@ public class WeaponBehaviours : MonoBehaviour {
 
 	public void BuyPopUp(){
 		// This only previews affordability and does not deduct; BuyGun does the actual spending.
-		int CurrentCoins = PlayerPrefs.GetInt("Coins",0);
+		int CurrentCoins = PlayerPrefs.GetInt("Coins",500);
 		int LeftCoins = CurrentCoins - Prices[CurrentIndex];
 		
 		if(LeftCoins >= 0){
