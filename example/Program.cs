@@ -50,8 +50,9 @@ public static class Game
 
     static void Run(string[] words)
     {
-        var target = words.Length > 1 ? GameObject.Find(words[1]) : null;
-        if (words.Length > 1 && words[0] is "click" or "call" or "show" && target == null)
+        bool named = words.Length > 1 && words[0] is "click" or "call" or "show";
+        var target = named ? GameObject.Find(words[1]) : null;
+        if (named && target == null)
         {
             Console.WriteLine("no active object " + words[1]);
             return;
