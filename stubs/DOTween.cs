@@ -24,7 +24,7 @@ namespace DG.Tweening
             Engine.tweens.Add(() =>
             {
                 if (!target) return true;
-                elapsed += (float)Engine.ScaledStep;
+                elapsed += Engine.Step * Time.timeScale;
                 float t = duration > 0 ? Math.Min(1, elapsed / duration) : 1;
                 apply(from + (to - from) * InOutExpo(t));
                 if (t < 1) return false;

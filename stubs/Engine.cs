@@ -24,7 +24,8 @@ namespace UnityEngine
         internal static readonly HashSet<KeyCode> keys = new HashSet<KeyCode>();
         static readonly List<Routine> routines = new List<Routine>();
         static readonly List<(int index, string name, Action build)> scenes = new List<(int, string, Action)>();
-        internal static (int index, string name, Action build) activeScene, pendingScene;
+        internal static (int index, string name, Action build) activeScene;
+        static (int index, string name, Action build) pendingScene;
         static bool building, loadPending;
         static int frame;
         static double time, unscaledTime;
@@ -195,7 +196,5 @@ namespace UnityEngine
             r.until = time + (r.steps.Current is WaitForSeconds w ? w.seconds : 0);
             r.untilRealtime = unscaledTime + (r.steps.Current is WaitForSecondsRealtime rt ? rt.seconds : 0);
         }
-
-        internal static double ScaledStep => Step * Time.timeScale;
     }
 }
