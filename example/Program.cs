@@ -167,7 +167,7 @@ static class Make
     public static Button Button(string name, GameObject parent, params UnityAction[] calls)
     {
         var button = Ui(name, parent).AddComponent<Button>();
-        foreach (var call in calls) button.onClick.AddListener(call);
+        button.onClick = Event(calls);
         return button;
     }
 
