@@ -87,7 +87,7 @@ public static class MenuScene
         Make.Button("SelectPlayer", screen, select.SelectPlayer);
         select.Refernce = new[] { screen, Make.Ui("PlayerModel", select.gameObject), Make.Ui("PlayerStats", select.gameObject) };
 
-        MissionMenu();
+        MissionMenu(menu);
     }
 
     static readonly string[] guns = { "MP5", "AK47", "ShotGun", "M4", "ScarL", "RailGun", "BeamGun", "FlamGun" };
@@ -173,7 +173,7 @@ public static class MenuScene
     static readonly string[] carouselGuns = { "Revolver", "SMG", "Carbine", "LMG", "M4A1", "Sniper", "Minigun" };
 
     /// <summary>The mission menu: MenuManager's own panels, the gun carousel and the training steps.</summary>
-    static void MissionMenu()
+    static void MissionMenu(MainMenu menu)
     {
         var manager = Make.Ui("MissionMenu").AddComponent<MenuManager>();
         var panels = new[] { "MissionHome", "ChallengePanel", "MissionLevels", "LevelInfo", "ObjectivesPanel", "MissionLoading", "RewardsPanel", "WeaponsPanel" }
@@ -181,13 +181,13 @@ public static class MenuScene
         manager.Refrences = panels;
         foreach (int i in new[] { 1, 2, 3, 7 }) Make.Button("MissionBack", panels[i], manager.Back);
         Make.Button("Missions", panels[0], manager.PanelIncrement, () => manager.EnablePanel(1));
-        Make.Button("Guns", panels[0], () => manager.SetManualActivePanel(1), () => manager.EnablePanel(7));
+        Make.Button("Guns", panels[0], () => manager.SetManualActivePanel(1), () => manager.EnablePanel(7), () => manager.Weapons.SetActive(true));
         Make.Button("Generic", panels[1], manager.PanelIncrement, () => manager.EnablePanel(2));
         manager.Levels = Enumerable.Range(1, 5).Select(level => Make.Button(level.ToString(), panels[2], manager.SetLevelInfo).gameObject).ToArray();
         manager.Objectives = new[] { "Kill 3", "Kill 4", "Kill 5", "Kill 6", "Kill 6" };
         manager.ObjectiveTarget = Make.Label("ObjectiveText", panels[3]);
         manager.CurrentGunImg = Make.Ui("CurrentGun", panels[3]).AddComponent<Image>();
-        Make.Button("StartMission", panels[3], manager.SelectLevel);
+        Make.Button("StartMission", panels[3], menu.SelectMode, manager.SelectLevel);
         Make.Label("Loading", panels[5], "Loading...");
 
         // The gun carousel on the weapons panel.

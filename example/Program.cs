@@ -81,11 +81,15 @@ public static class Game
             case "show":
                 foreach (var root in SceneManager.GetActiveScene().GetRootGameObjects()) Show(root.transform, 0);
                 break;
+            case "offline" or "online":
+                Application.internetReachability = words[0] == "offline" ? NetworkReachability.NotReachable : NetworkReachability.ReachableViaLocalAreaNetwork;
+                Engine.Frame();
+                break;
             case "prefs":
                 foreach (var pref in Engine.Prefs) Console.WriteLine($"{pref.Key} = {pref.Value}");
                 break;
             default:
-                Console.WriteLine("commands: click NAME, key NAME, wait SECONDS, call NAME METHOD [ARG], show [NAME], prefs");
+                Console.WriteLine("commands: click NAME, key NAME, wait SECONDS, call NAME METHOD [ARG], show [NAME], offline, online, prefs");
                 break;
         }
     }

@@ -144,7 +144,7 @@ public class MenuManager : MonoBehaviour
     }
     public void SelectLevel()
     {
-        PlayerPrefs.SetInt("CurrentLevel", CurrentSelectedLevel);
+        PlayerPrefs.SetInt("level", CurrentSelectedLevel);
         // Levels 3 to 5 all share scene 3; others load the scene whose build index equals the
         // level number.
         if (CurrentSelectedLevel==3 || CurrentSelectedLevel == 4 || CurrentSelectedLevel == 5)

@@ -89,8 +89,8 @@ public class ShopMenu : MonoBehaviour {
     void Start() {
         CheckWeapon();
 
-        // With no "FirstGun" key yet, the first gun is selected so "Weapon" gets a value.
-        if (!PlayerPrefs.HasKey("FirstGun"))
+        // With no gun chosen yet in either shop, the first gun is selected so "Weapon" gets a value.
+        if (!PlayerPrefs.HasKey("Weapons"))
             _WeaponSelection(1);
         Debug.Log("Selected Gun" + PlayerPrefs.GetInt("Weapon").ToString());
 
@@ -115,7 +115,6 @@ public class ShopMenu : MonoBehaviour {
         {
             PlayerPrefs.SetInt("Weapon", 5);
             PlayerPrefs.SetString("Weapons", "Assault");
-            // Only the selections made by the AK47 and ShotGun purchases write "FirstGun".
             PlayerPrefs.SetString("FirstGun", "select");
             EnableLevelsGuns(1);
         }
@@ -424,26 +423,26 @@ public class ShopMenu : MonoBehaviour {
     public GameObject[] LevelsGuns;
 
     /// <summary>
-    /// "Weapon" values are checked before "AssaultWeapon". "AssaultWeapon" reads as 0 when unset,
-    /// so any other "Weapon" value falls through to level gun 5.
+    /// "Weapon" is read while "Weapons" is "Assault", "AssaultWeapon" otherwise; "AssaultWeapon"
+    /// reads as 0 when unset, so any other "Weapon" value falls through to level gun 5.
     /// </summary>
     public void CurrentSelectedGun()
     {
-
-        if (PlayerPrefs.GetInt("Weapon") == 4)
+        bool assault = PlayerPrefs.GetString("Weapons") == "Assault";
+        if (assault && PlayerPrefs.GetInt("Weapon") == 4)
         {
             EnableLevelsGuns(0);
-        }else if (PlayerPrefs.GetInt("Weapon") == 5)
+        }else if (assault && PlayerPrefs.GetInt("Weapon") == 5)
         {
             EnableLevelsGuns(1);
-        }else if (PlayerPrefs.GetInt("Weapon") == 3)
+        }else if (assault && PlayerPrefs.GetInt("Weapon") == 3)
         {
             EnableLevelsGuns(2);
-        }else if (PlayerPrefs.GetInt("Weapon") == 6)
+        }else if (assault && PlayerPrefs.GetInt("Weapon") == 6)
         {
             EnableLevelsGuns(3);
         }
-        else if (PlayerPrefs.GetInt("Weapon") == 15)
+        else if (assault && PlayerPrefs.GetInt("Weapon") == 15)
         {
             EnableLevelsGuns(4);
         }

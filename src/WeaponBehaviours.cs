@@ -163,6 +163,7 @@ public class WeaponBehaviours : MonoBehaviour {
 		if(LeftCoins >= 0){
 			
 			PlayerPrefs.SetInt("Coins",LeftCoins);
+			UpdateCoins();
 			return true;
 		}else{
 			

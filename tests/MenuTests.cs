@@ -98,8 +98,7 @@ public class MenuTests : PlayTest
         Assert.Contains("Ad: rewarded video", Do("click FreeCash"));
         Assert.Equal(500, PlayerPrefs.GetInt("TotalCash"));
         Assert.Equal("500", Text("CashLabel"));
-        Application.internetReachability = NetworkReachability.NotReachable;
-        Do("click FreeCash");
+        Do("offline", "click FreeCash");
         Assert.Equal(500, PlayerPrefs.GetInt("TotalCash"));
     }
 

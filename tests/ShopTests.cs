@@ -39,14 +39,25 @@ public class ShopTests : PlayTest
     public void ChoosingAnOwnedGunSavesItsKindAndIsShownOnTheNextLoad()
     {
         Game.Boot();
-        Do("click Shop", "call ShopPanel UnlockAllWeapon", "click AK47", "click RailGun");
-        Assert.Equal((0, "Exective"), (PlayerPrefs.GetInt("AssaultWeapon"), PlayerPrefs.GetString("Weapons")));
-        Do("click M4");
+        Do("click Shop", "call ShopPanel UnlockAllWeapon", "click M4");
         Assert.Equal((6, "Assault"), (PlayerPrefs.GetInt("Weapon"), PlayerPrefs.GetString("Weapons")));
+        Do("click RailGun", "click FlamGun");
+        Assert.Equal((2, "Exective"), (PlayerPrefs.GetInt("AssaultWeapon"), PlayerPrefs.GetString("Weapons")));
         Game.Boot();
         Do("click Shop");
+        Assert.True(ShopMenu.instance.LevelsGuns[7].activeSelf);
+        Assert.False(ShopMenu.instance.LevelsGuns[3].activeSelf);
+    }
+
+    [Fact]
+    public void AGunBoughtBeforeAnyChoiceStaysSelectedAfterAReload()
+    {
+        Cash(1200);
+        Do("click Shop", "click M4Lock", "click BuyM4");
+        Game.Boot();
+        Do("click Shop");
+        Assert.Equal(6, PlayerPrefs.GetInt("Weapon"));
         Assert.True(ShopMenu.instance.LevelsGuns[3].activeSelf);
-        Assert.False(ShopMenu.instance.LevelsGuns[0].activeSelf);
     }
 
     [Fact]
@@ -89,6 +100,7 @@ public class ShopTests : PlayTest
         Assert.Equal("Do You Want To Buy This Gun For 200", Text("BuyPopUpText"));
         Do("click BuyYes", "click SelectButton");
         Assert.Equal(300, PlayerPrefs.GetInt("Coins"));
+        Assert.Equal("300", Text("CoinsText"));
         Assert.Equal(1, PlayerPrefs.GetInt("CurrentSelectedGun"));
         Do("click MinigunButton", "click BuyButton");
         Assert.True(Shown("NotEnough"));
@@ -102,6 +114,14 @@ public class ShopTests : PlayTest
         Do("click PreviousGun");
         Assert.True(Shown("MinigunModel"));
         Do("click NextGun");
+        Assert.True(Shown("RevolverModel"));
+    }
+
+    [Fact]
+    public void TheCarouselShowsItsModelsAgainAfterAnEscape()
+    {
+        Game.Boot();
+        Do("click Missions", "key Escape", "click Guns");
         Assert.True(Shown("RevolverModel"));
     }
 
@@ -161,9 +181,10 @@ public class ShopTests : PlayTest
         Assert.True(Shown("LevelInfo"));
         Do("click MissionBack");
         Assert.True(Shown("MissionLevels"));
-        Do("click 4", "click StartMission");
-        Assert.Equal(4, PlayerPrefs.GetInt("CurrentLevel"));
+        Do("click 4", "click StartMission", "wait 0.02");
         Assert.Equal("Level3", SceneManager.GetActiveScene().name);
+        Assert.True(Shown("Level4") && !Shown("Level3"));
+        Assert.Equal(("6", "4"), (Text("Zombies"), Text("Grenades")));
         Game.Boot();
         Do("click Missions", "click Generic", "click 2", "click StartMission");
         Assert.Equal("Level2", SceneManager.GetActiveScene().name);
