@@ -85,11 +85,15 @@ public static class Game
                 Application.internetReachability = words[0] == "offline" ? NetworkReachability.NotReachable : NetworkReachability.ReachableViaLocalAreaNetwork;
                 Engine.Frame();
                 break;
+            case "coins":
+                ScoreScript.coins += int.Parse(words[1]);
+                Engine.Frame();
+                break;
             case "prefs":
                 foreach (var pref in Engine.Prefs) Console.WriteLine($"{pref.Key} = {pref.Value}");
                 break;
             default:
-                Console.WriteLine("commands: click NAME, key NAME, wait SECONDS, call NAME METHOD [ARG], show [NAME], offline, online, prefs");
+                Console.WriteLine("commands: click NAME, key NAME, wait SECONDS, call NAME METHOD [ARG], show [NAME], offline, online, coins N, prefs");
                 break;
         }
     }

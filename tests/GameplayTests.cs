@@ -276,8 +276,7 @@ public class GameplayTests : PlayTest
     public void TheCoinCounterShowsAndSavesTheCoins()
     {
         Level("Mission", 1);
-        ScoreScript.coins = 7;
-        Do("wait 0.02");
+        Do("coins 7");
         Assert.Equal("7", Text("CoinCounter"));
         Assert.Equal(7, PlayerPrefs.GetInt("Coins"));
     }
