@@ -65,7 +65,12 @@ public static class Game
                 Engine.Frame();
                 break;
             case "key":
-                Engine.Hold(Enum.Parse<KeyCode>(words[1]));
+                float seconds = words.Length > 2 ? float.Parse(words[2], CultureInfo.InvariantCulture) : 0, held = 0;
+                do
+                {
+                    Engine.Hold(Enum.Parse<KeyCode>(words[1]));
+                    Engine.Frame();
+                } while ((held += Engine.Step) < seconds - 0.001f);
                 Engine.Frame();
                 break;
             case "wait":
@@ -93,7 +98,7 @@ public static class Game
                 foreach (var pref in Engine.Prefs) Console.WriteLine($"{pref.Key} = {pref.Value}");
                 break;
             default:
-                Console.WriteLine("commands: click NAME, key NAME, wait SECONDS, call NAME METHOD [ARG], show [NAME], offline, online, coins N, prefs");
+                Console.WriteLine("commands: click NAME, key NAME [SECONDS], wait SECONDS, call NAME METHOD [ARG], show [NAME], offline, online, coins N, prefs");
                 break;
         }
     }

@@ -76,6 +76,8 @@ public class GameManager : MonoBehaviour
     public AudioClip[] audioClip;
     public GameObject[] SkipLevel;
     public static bool isLevel;
+    // The coins of this level already added to "TotalCash"; ScoreScript clears it with the coins.
+    public static int coinsAdded;
     int currentZombie;
     int SoundCounter;
     int grenade;
@@ -264,9 +266,9 @@ public class GameManager : MonoBehaviour
         if (PlayerPrefs.GetString("Mode").Contains("Mission"))
         {
             LevelsManager.instance.WaveCounter();
-            // Remaining equals the target minus kills. For example, a target of 20 after 5 kills
-            // shows 15.
-            TotalZombie.text = (ZombieInLevels[currentlevel - 1] - x).ToString();
+            // Remaining equals the target minus kills, never below 0. For example, a target of 20
+            // after 5 kills shows 15.
+            TotalZombie.text = Mathf.Max(ZombieInLevels[currentlevel - 1] - x, 0).ToString();
             TotalKill.text = x.ToString();
             TotalKill.gameObject.SetActive(true);
             LevelComplete();
@@ -289,7 +291,9 @@ public class GameManager : MonoBehaviour
 
     public void LevelComplete()
     {
-        if (x >= ZombieInLevels[currentlevel - 1])
+        // Only the kill that reaches the target wins; later kills, as during the result delay,
+        // start no second result.
+        if (x == ZombieInLevels[currentlevel - 1])
         {
             levelSuccess();
         }
@@ -457,9 +461,10 @@ public class GameManager : MonoBehaviour
 
     public void totalCash()
     {
-        // Adds the whole current ScoreScript.coins on every call, not only the coins gained since
-        // the previous call.
-        PlayerPrefs.SetInt("TotalCash", PlayerPrefs.GetInt("TotalCash") + ScoreScript.coins);
+        // Adds only the coins gained since the previous call, so pausing or leaving again counts
+        // no coin twice.
+        PlayerPrefs.SetInt("TotalCash", PlayerPrefs.GetInt("TotalCash") + ScoreScript.coins - coinsAdded);
+        coinsAdded = ScoreScript.coins;
     }
 
     public void SurvivalMode()

@@ -10,8 +10,15 @@ public class GamePlayTutorial : MonoBehaviour
     }
     public void CheckPlayerPref()
     {
-        // Runs only on the "NextLevel2" flag, so the tutorial overlays and skip buttons stay
-        // hidden once the second step has been tapped in an earlier session.
+        // Each step tapped in an earlier session stays hidden: the first step's overlays on the
+        // "NextLevel1" flag, all overlays and skip buttons on the "NextLevel2" flag.
+        if (PlayerPrefs.GetString("NextLevel1") == "Click")
+        {
+            BlackPanels[0].SetActive(false);
+            BlackPanels[1].SetActive(false);
+            Arrows[0].SetActive(false);
+            Arrows[1].SetActive(false);
+        }
         if (PlayerPrefs.GetString("NextLevel2") == "Click")
         {
             foreach (GameObject go in BlackPanels)

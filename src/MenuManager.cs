@@ -67,9 +67,9 @@ public class MenuManager : MonoBehaviour
     }
     private void Update()
     {
-        // GetKey is true on every frame the key is held, so holding Escape steps back one panel
-        // per frame and can reach Quit.
-        if (Input.GetKey(KeyCode.Escape))
+        // GetKeyDown is true only on the frame the key goes down, so holding Escape steps back one
+        // panel.
+        if (Input.GetKeyDown(KeyCode.Escape))
         {
             Weapons.SetActive(false);
             Back();

@@ -9,8 +9,9 @@ public class ScoreScript : MonoBehaviour
     {
         text = GetComponent<Text>();
         // Resets the static counter on each load, so the saved value is overwritten with 0 on the
-        // next frame.
+        // next frame; none of the new level's coins is in "TotalCash" yet.
         coins = 0; 
+        GameManager.coinsAdded = 0;
     }
     void Update()
     {

@@ -22,6 +22,7 @@ namespace UnityEngine
         internal static readonly List<Timer> invokes = new List<Timer>();
         internal static readonly List<Func<bool>> tweens = new List<Func<bool>>();
         internal static readonly HashSet<KeyCode> keys = new HashSet<KeyCode>();
+        internal static readonly HashSet<KeyCode> keysBefore = new HashSet<KeyCode>();
         static readonly List<Routine> routines = new List<Routine>();
         static readonly List<(int index, string name, Action build)> scenes = new List<(int, string, Action)>();
         internal static (int index, string name, Action build) activeScene;
@@ -55,6 +56,7 @@ namespace UnityEngine
             Social.localUser.authenticated = false;
             quit = loadPending = false;
             keys.Clear();
+            keysBefore.Clear();
             scenes.Clear();
         }
 
@@ -99,6 +101,8 @@ namespace UnityEngine
                 if (time + 1e-6 >= t.due && invokes.Remove(t) && t.owner) Send(t.owner, t.method);
             foreach (var tween in tweens.ToArray())
                 if (Guard(tween)) tweens.Remove(tween);
+            keysBefore.Clear();
+            keysBefore.UnionWith(keys);
             keys.Clear();
             if (loadPending) Load();
         }

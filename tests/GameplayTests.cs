@@ -38,6 +38,8 @@ public class GameplayTests : PlayTest
         Assert.Equal(0, PlayerPrefs.GetInt("UnlockLevels"));
         Kills(1);
         Assert.Equal(1, PlayerPrefs.GetInt("UnlockLevels"));
+        Assert.DoesNotContain("Level Complete", Kills(1));
+        Assert.Equal("0", Text("Zombies"));
     }
 
     [Fact]
@@ -127,6 +129,7 @@ public class GameplayTests : PlayTest
         Do("click pause", "click PausePanel/Restart");
         Assert.Equal("Level1", SceneManager.GetActiveScene().name);
         Assert.Equal(1, Time.timeScale);
+        Assert.Equal(cash + 40, PlayerPrefs.GetInt("TotalCash"));
         Do("click pause", "click PausePanel/Main");
         Assert.True(Shown("MainPanel"));
     }
@@ -216,8 +219,9 @@ public class GameplayTests : PlayTest
         Do("click next1");
         Assert.False(Shown("BlackPanel1") || Shown("Arrow2"));
         Assert.True(Shown("BlackPanel3"));
-        Do("click pause", "click PausePanel/Restart", "click next1");
-        Assert.True(Shown("BlackPanel1"));
+        Do("click pause", "click PausePanel/Restart", "wait 0.1");
+        Assert.False(Shown("BlackPanel1") || Shown("Arrow2"));
+        Assert.True(Shown("BlackPanel3"));
         Do("click next2");
         Assert.False(Shown("BlackPanel3") || Shown("Arrow4"));
         Do("click pause", "click PausePanel/Restart", "wait 0.1");

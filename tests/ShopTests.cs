@@ -194,7 +194,7 @@ public class ShopTests : PlayTest
     public void EscapeStepsBackAndQuitsAtTheRoot()
     {
         Game.Boot();
-        Do("click Missions", "key Escape");
+        Do("click Missions", "key Escape 0.1");
         Assert.True(Shown("MissionHome"));
         Assert.False(Engine.quit);
         Do("key Escape");
