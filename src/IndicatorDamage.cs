@@ -92,9 +92,7 @@ public class IndicatorDamage : MonoBehaviour
 
         Vector3 flatForward = Vector3.ProjectOnPlane(player.forward, Vector3.up);
 
-        float angle = Vector3.SignedAngle(flatForward, dir, Vector3.up);
-
-        return angle;
+        return Vector3.SignedAngle(flatForward, dir, Vector3.up);
 
     }
 

@@ -120,12 +120,12 @@ public class MenuManager : MonoBehaviour
             // A level button is enabled only if a "Level"+i key has been saved.
             if (PlayerPrefs.HasKey("Level" + i))
             {
-                Levels[i].GetComponent<Button>().interactable = (true);
+                Levels[i].GetComponent<Button>().interactable = true;
 
             }
             else
             {
-                Levels[i].GetComponent<Button>().interactable = (false);
+                Levels[i].GetComponent<Button>().interactable = false;
             }
         }
 
@@ -134,8 +134,7 @@ public class MenuManager : MonoBehaviour
     public void SetLevelInfo()
     {
         // The clicked button's name must be a plain integer, or int.Parse throws.
-        int index = int.Parse(EventSystem.current.currentSelectedGameObject.name.ToString());
-        CurrentSelectedLevel = index;
+        CurrentSelectedLevel = int.Parse(EventSystem.current.currentSelectedGameObject.name);
         print("Current Selected Level Is : " + CurrentSelectedLevel);
         PanelIncrement();
         // Shows panel 3 directly, while the counter was only raised by one, so Back afterwards

@@ -24,14 +24,14 @@ public class Sound : MonoBehaviour
 		if (PlayerPrefs.GetInt("audio", 1) == 1)
 		{
 			AudioListener.pause = false;
-			(SoundOn).SetActive(true);
-			(SoundOff).SetActive(false);
+			SoundOn.SetActive(true);
+			SoundOff.SetActive(false);
 		}
 		else
 		{
 			AudioListener.pause = true;
-			(SoundOn).SetActive(false);
-			(SoundOff).SetActive(true);
+			SoundOn.SetActive(false);
+			SoundOff.SetActive(true);
 		}
 	}
 
@@ -45,14 +45,14 @@ public class Sound : MonoBehaviour
 		if (!_isOn)
 		{
 			PlayerPrefs.SetInt("audio", 1);
-			(SoundOn).SetActive(true);
-			(SoundOff).SetActive(false);
+			SoundOn.SetActive(true);
+			SoundOff.SetActive(false);
 		}
 		else
 		{
 			PlayerPrefs.SetInt("audio", 0);
-			(SoundOn).SetActive(false);
-			(SoundOff).SetActive(true);
+			SoundOn.SetActive(false);
+			SoundOff.SetActive(true);
 		}
 	}
 }

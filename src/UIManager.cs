@@ -15,7 +15,7 @@ public class UIManager : MonoBehaviour {
 		{
 			if (GlobalRefrence == null)
 			{
-				GlobalRefrence = GameObject.FindObjectOfType<UIManager>() as UIManager; 
+				GlobalRefrence = GameObject.FindObjectOfType<UIManager>(); 
 			}
 
 			return GlobalRefrence;

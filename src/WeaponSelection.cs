@@ -15,7 +15,7 @@ public class WeaponSelection : MonoBehaviour
 		{
 			if (GlobalRefrence == null)
 			{
-				GlobalRefrence = GameObject.FindObjectOfType<WeaponSelection>() as WeaponSelection; 
+				GlobalRefrence = GameObject.FindObjectOfType<WeaponSelection>(); 
 			}
 
 			return GlobalRefrence;
