@@ -3,7 +3,7 @@ using UnityEngine.SceneManagement;
 using Xunit;
 using static Play;
 
-/// <summary>The gameplay jobs G1 to G18, from the menu's choice of mode and level.</summary>
+/// <summary>The mission and survival levels, from the menu's choice of mode and level.</summary>
 public class GameplayTests : PlayTest
 {
     static GameManager Manager => GameManager.instance;

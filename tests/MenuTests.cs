@@ -4,7 +4,7 @@ using UnityEngine.SceneManagement;
 using Xunit;
 using static Play;
 
-/// <summary>The menu's jobs M1 to M13, through scene 0 as the start builds it.</summary>
+/// <summary>The menu's panels, through scene 0 as the start builds it.</summary>
 public class MenuTests : PlayTest
 {
     [Fact]

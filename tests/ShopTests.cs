@@ -3,7 +3,7 @@ using UnityEngine.SceneManagement;
 using Xunit;
 using static Play;
 
-/// <summary>The menu's jobs M14 to M18: the shops, the gun carousel, training and the mission menu.</summary>
+/// <summary>The menu's shops, the gun carousel, training and the mission menu.</summary>
 public class ShopTests : PlayTest
 {
     static void Cash(int total)
